@@ -170,7 +170,8 @@ public abstract class Bubble : MonoBehaviour
 		if (!collision) 
 		{
 
-			// Starts another loop on every collision while collision stays false.
+			// Only the first collision starts the loop; from then on it sets the offset instead of ColliderOffset.
+			collision = true;
 			StartCoroutine ("NormalizeAngle");
 	
 		}
