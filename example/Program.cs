@@ -53,25 +53,24 @@ public static class Program
 
 		ui = new List<GameObject> ();
 		foreach (string name in new[] { "Background", "Title", "Play", "Sound", "Leaderboard", "Credits", "Credits Return", "Arrow Left", "Arrow Right", "Replay", "Home" }) {
-			UI (name, new Vector3 (0, 0, 0));
+			UI (name);
 			if (name != "Title") {
 				ui.Last ().AddComponent<Image> ();
 			}
 		}
 		ui.Find (o => o.name == "Sound").GetComponent<Image> ().sprite = Resources.LoadAll<Sprite> ("Graphics/Sound") [0];
-		UI ("Score Text", new Vector3 (0, 4, 0)).AddComponent<Text> ().text = "0";
+		UI ("Score Text").AddComponent<Text> ().text = "0";
 		ui.Last ().AddComponent<Animator> ();
-		UI ("High", new Vector3 (0, 1, 0)).AddComponent<Text> ().text = "High score: 0";
-		UI ("Lifetime", new Vector3 (0, 0.5f, 0)).AddComponent<Text> ().text = "Lifetime pops: 0";
-		GameObject marks = UI ("X Marks", new Vector3 (-2, 4.5f, 0));
+		UI ("High").AddComponent<Text> ().text = "High score: 0";
+		UI ("Lifetime").AddComponent<Text> ().text = "Lifetime pops: 0";
+		GameObject marks = UI ("X Marks");
 		marks.AddComponent<Animator> ();
-		for (int i = 0; i < 3; i++) {
-			new GameObject ("Heart " + (i + 1)).transform.SetParent (marks.transform);
-			marks.transform.GetChild (i).position = new Vector3 (-2.5f + 0.5f * i, 4.5f, 0);
+		for (int i = 1; i <= 3; i++) {
+			new GameObject ("Heart " + i).transform.SetParent (marks.transform);
 		}
-		UI ("Sliding", new Vector3 (0, 0, 0)).AddComponent<Animator> ();
-		UI ("Credits Text", new Vector3 (0, 0, 0));
-		UI ("New High Score", new Vector3 (0, 2, 0));
+		UI ("Sliding").AddComponent<Animator> ();
+		UI ("Credits Text");
+		UI ("New High Score");
 
 		GameObject manager = new GameObject ("Game Manager");
 		BubbleSpawner spawner = manager.AddComponent<BubbleSpawner> ();
@@ -156,10 +155,9 @@ public static class Program
 		return ui.Find (o => o.name == name).GetComponent<Animator> ();
 	}
 
-	static GameObject UI(string name, Vector3 position)
+	static GameObject UI(string name)
 	{
 		GameObject created = new GameObject (name);
-		created.transform.position = position;
 		ui.Add (created);
 		return created;
 	}

@@ -28,10 +28,9 @@ namespace GooglePlayGames
 		/// <summary>
 		/// Makes this platform the one that Social reports to.
 		/// </summary>
-		public static PlayGamesPlatform Activate()
+		public static void Activate()
 		{
 			Social.Active = instance;
-			return instance;
 		}
 
 		public void Authenticate(Action<bool> callback)
@@ -115,12 +114,11 @@ namespace GooglePlayGames.Native.PInvoke
 	}
 
 	/// <summary>
-	/// Holds a pointer to a native object, which CallDispose releases once.
+	/// Holds a pointer to a native object, which the subclass's CallDispose releases.
 	/// </summary>
-	public abstract class BaseReferenceHolder : IDisposable
+	public abstract class BaseReferenceHolder
 	{
 		HandleRef selfPointer;
-		bool disposed;
 
 		protected BaseReferenceHolder(IntPtr pointer)
 		{
@@ -133,14 +131,6 @@ namespace GooglePlayGames.Native.PInvoke
 		}
 
 		protected abstract void CallDispose(HandleRef selfPointer);
-
-		public void Dispose()
-		{
-			if (!disposed) {
-				disposed = true;
-				CallDispose (selfPointer);
-			}
-		}
 	}
 
 	public class NativeVideoCapabilities

@@ -77,7 +77,6 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.now += deltaTime;
-			Time.deltaTime = deltaTime;
 			touches = nextTouches.ToArray ();
 			nextTouches.Clear ();
 
@@ -92,7 +91,7 @@ namespace UnityEngine
 			Simulate (deltaTime);
 
 			foreach (MonoBehaviour behaviour in behaviours) {
-				if (behaviour.started && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy) {
+				if (behaviour.started && behaviour.gameObject.activeInHierarchy) {
 					Call (behaviour, "Update", null);
 				}
 			}
@@ -153,9 +152,9 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Calls the method of that name as the engine does: private ones and those of base classes too.
-		/// With a value, a method that takes no parameter is called without it. False when there is none.
+		/// With a value, a method that takes no parameter is called without it. Null when there is none.
 		/// </summary>
-		internal static bool Call(MonoBehaviour target, string name, object value, out object result)
+		internal static object Call(MonoBehaviour target, string name, object value)
 		{
 			Tuple<Type, string> key = Tuple.Create (target.GetType (), name);
 			MethodInfo method;
@@ -165,19 +164,11 @@ namespace UnityEngine
 				}
 				methods [key] = method;
 			}
-			result = null;
 			if (method == null) {
-				return false;
+				return null;
 			}
 			object[] arguments = method.GetParameters ().Length == 0 ? null : new object[] { value };
-			result = method.Invoke (target, BindingFlags.DoNotWrapExceptions, null, arguments, null);
-			return true;
-		}
-
-		internal static void Call(MonoBehaviour target, string name, object value)
-		{
-			object result;
-			Call (target, name, value, out result);
+			return method.Invoke (target, BindingFlags.DoNotWrapExceptions, null, arguments, null);
 		}
 	}
 
@@ -186,8 +177,6 @@ namespace UnityEngine
 		internal static double now;
 
 		public static float time { get { return (float)now; } }
-
-		public static float deltaTime { get; internal set; }
 	}
 
 	public class Object
@@ -262,8 +251,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool activeSelf { get { return active; } }
-
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
@@ -334,8 +321,6 @@ namespace UnityEngine
 		public Transform parent { get; internal set; }
 		internal List<Transform> children = new List<Transform> ();
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild(int index)
 		{
 			return children [index];
@@ -372,9 +357,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			object routine;
-			Engine.Call (this, methodName, null, out routine);
-			return StartCoroutine ((IEnumerator)routine);
+			return StartCoroutine ((IEnumerator)Engine.Call (this, methodName, null));
 		}
 	}
 
@@ -740,8 +723,6 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		Vector3 angles;
-
-		public static Quaternion identity { get { return new Quaternion (); } }
 
 		public Vector3 eulerAngles { get { return angles; } }
 
