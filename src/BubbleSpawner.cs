@@ -110,8 +110,9 @@ public class BubbleSpawner : MonoBehaviour
 
 		}
 
-		// running keeps a second 10-second timer from starting while one is pending.
-		if (speedUp && !running)
+		// running keeps a second 10-second timer from starting while one is pending; Reset may clear
+		// speedUp after a timer ends, so the next one starts whether or not the flag is still set.
+		if (!running)
 		{
 			StartCoroutine (WaitToSpeedUp ());
 		}

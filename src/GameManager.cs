@@ -257,6 +257,7 @@ public static class GameManager
 		newHighScore.SetActive (false);
 		scoreAnim.SetBool ("Gameover", false);
 		BubbleSpawner.spawnRate = 1.0f;
+		BubbleSpawner.speedUp = false;
 		BubbleSpawner.bubbleIterator = 0;
 		m_score = 0;
 		textScore.text = m_score.ToString ();
