@@ -99,7 +99,7 @@ public abstract class Bubble : MonoBehaviour
 			Vector3 rotation = transform.rotation.eulerAngles;
 
 			//Chain to keep Z between 0 and 360
-			if (rotation.z < 0-1) 
+			if (rotation.z < -1) 
 			{
 
 				// Unity returns euler angles within 0 to 360, so these wraps only catch values
@@ -108,7 +108,7 @@ public abstract class Bubble : MonoBehaviour
 
 			} 
 
-			else if (rotation.z > 360+1) 
+			else if (rotation.z > 361) 
 			{
 
 				rotation = new Vector3 (rotation.x, rotation.y, 1f);
