@@ -34,7 +34,7 @@ namespace GooglePlayGames.Native.PInvoke
 		{
 			// Only status values above zero count as success; zero and negative codes are
 			// failures.
-			return (int)this.GetStatus () > 0;
+			return this.GetStatus () > 0;
 		}
 
 		internal NativeVideoCapabilities GetData()
